@@ -113,7 +113,7 @@ public class MiniGameTests
     }
 
     [Fact]
-    public void MiniGame3CursorStaysInBoundsAndANOnNothingCostsHealth()
+    public void MiniGame3CursorStaysInBoundsAndAOnNothingCostsHealth()
     {
         MiniGame3 game = Play.StartMiniGame<MiniGame3>("MiniGame3");
         int player = Play.Game.player;
@@ -160,7 +160,7 @@ public class MiniGameTests
     {
         Play.StartMiniGame<MiniGame4>("MiniGame4", 2);
         ArrowController arrow = null;
-        while (arrow == null)
+        for (int i = 0; i < 100 && arrow == null; i++)
         {
             Engine.Frame();
             arrow = Play.Find<ArrowController>();
@@ -169,7 +169,7 @@ public class MiniGameTests
         Assert.Equal(arrow.player, Play.PlayerOf(arrow.gameObject));
 
         //Held just below the excellent band, then released
-        while (arrow.transform.position.y <= 2.1f || arrow.transform.position.y > 2.18f)
+        for (int i = 0; i < 300 && (arrow.transform.position.y <= 2.1f || arrow.transform.position.y > 2.18f); i++)
         {
             Engine.Frame();
         }
@@ -181,7 +181,7 @@ public class MiniGameTests
         Assert.NotNull(Play.Named("Good"));
 
         //The next arrow goes past the top
-        while (Play.Game.health == 100)
+        for (int i = 0; i < 300 && Play.Game.health == 100; i++)
         {
             Engine.Frame();
         }
