@@ -20,12 +20,9 @@ public static class Play
     public static void Open(string scene, int players = 2)
     {
         GameConstants.NumPlayers = players;
-        foreach (string axis in new[] { "Horizontal", "Vertical" })
+        for (int player = 1; player <= 4; player++)
         {
-            Engine.SetAxis(axis, 0);
-            Engine.SetAxis(axis + "2", 0);
-            Engine.SetAxis(axis + "3", 0);
-            Engine.SetAxis(axis + "4", 0);
+            Program.Stick(player, 0, 0);
         }
         Engine.SetNoise(0);
         log.Clear();
@@ -37,18 +34,16 @@ public static class Play
         Engine.Run(seconds);
     }
 
-    //Down for one frame: A, B, X, Y, L, R are buttons 0 to 5, Start is 7
+    //The player's press, and the frame that it is down for
     public static void Press(int player, int button)
     {
-        Engine.Press((KeyCode)((player - 1) * 8 + button));
+        Program.Press(player, button);
         Engine.Frame();
     }
 
     public static void Stick(int player, float x, float y)
     {
-        string suffix = player == 1 ? "" : player.ToString();
-        Engine.SetAxis("Horizontal" + suffix, x);
-        Engine.SetAxis("Vertical" + suffix, y);
+        Program.Stick(player, x, y);
     }
 
     public static GameController Game

@@ -32,13 +32,11 @@ public static class Program
         int button = words.Length == 3 ? Array.IndexOf(new[] { "A", "B", "X", "Y", "L", "R", "", "Start" }, words[2]) : -1;
         if (command == "press/2" && player > 0 && button >= 0)
         {
-            Engine.Press((KeyCode)((player - 1) * 8 + button));
+            Press(player, button);
         }
         else if (command == "stick/3" && player > 0 && !numbers.Any(float.IsNaN))
         {
-            string suffix = player == 1 ? "" : player.ToString();
-            Engine.SetAxis("Horizontal" + suffix, numbers[1]);
-            Engine.SetAxis("Vertical" + suffix, numbers[2]);
+            Stick(player, numbers[1], numbers[2]);
         }
         else if (command == "noise/1" && numbers[0] >= 0 && numbers[0] <= 1)
         {
@@ -57,6 +55,20 @@ public static class Program
             return help;
         }
         return "";
+    }
+
+    //Joystick P's button, down for the next frame: A, B, X, Y, L, R are buttons 0 to 5, Start is 7
+    public static void Press(int player, int button)
+    {
+        Engine.Press((KeyCode)((player - 1) * 8 + button));
+    }
+
+    //Player 1's axes are Horizontal and Vertical, player N's HorizontalN and VerticalN
+    public static void Stick(int player, float x, float y)
+    {
+        string suffix = player == 1 ? "" : player.ToString();
+        Engine.SetAxis("Horizontal" + suffix, x);
+        Engine.SetAxis("Vertical" + suffix, y);
     }
 
     //The scene's name, each text, and each live object's name, position, sprite and colour

@@ -36,13 +36,13 @@ namespace UnityEngine
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)
         {
             RaycastHit2D hit = new RaycastHit2D();
-            foreach (GameObject obj in Engine.objects.Where(o => ((1 << o.layer) & layerMask) != 0))
+            foreach (GameObject obj in Engine.objects.Where(o => ((1 << o.layer) & layerMask) != 0 && o.GetComponent<CircleCollider2D>() != null))
             {
                 CircleCollider2D circle = obj.GetComponent<CircleCollider2D>();
                 Vector3 scale = obj.transform.localScale;
-                float radius = circle == null ? 0 : circle.radius * Math.Max(Math.Abs(scale.x), Math.Abs(scale.y));
+                float radius = circle.radius * Math.Max(Math.Abs(scale.x), Math.Abs(scale.y));
                 float dx = origin.x - obj.transform.position.x, dy = origin.y - obj.transform.position.y;
-                if (circle != null && dx * dx + dy * dy <= radius * radius)
+                if (dx * dx + dy * dy <= radius * radius)
                 {
                     hit.collider = circle;
                     return hit;
