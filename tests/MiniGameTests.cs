@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -31,6 +32,7 @@ public class MiniGameTests
         Assert.Equal(health - 20, Play.Game.health);
         Assert.Equal("Timer: 0", Play.Named("Timer").GetComponent<UnityEngine.UI.Text>().text);
         Play.Wait(1.1f);
+        Assert.Equal(health - 20, Play.Game.health);
         Assert.Empty(Play.All<ButtonPresses>());
         Assert.Null(Play.Named(prefab));
     }
@@ -180,13 +182,16 @@ public class MiniGameTests
         Assert.Equal(2, MiniGame4.multiplier);
         Assert.NotNull(Play.Named("Good"));
 
-        //The next arrow goes past the top
+        //The next arrow goes past the top: its stick held all the way is no press
+        arrow = Play.All<ArrowController>().OrderBy(a => a.transform.position.y).Last();
+        Play.Stick(arrow.player, danceX[arrow.direction], danceY[arrow.direction]);
         for (int i = 0; i < 300 && Play.Game.health == 100; i++)
         {
             Engine.Frame();
         }
         Assert.Equal(95, Play.Game.health);
         Assert.Equal(1, MiniGame4.multiplier);
+        Assert.Equal(100, MiniGame4.points);
     }
 
     [Fact]
@@ -243,6 +248,15 @@ public class MiniGameTests
         Engine.SetNoise(0.5f);
         Play.Wait(1f);
         Assert.InRange(Play.log.Count(line => int.TryParse(line, out int count)), 8, 10);
+    }
+
+    [Fact]
+    public async Task MiniGame6WithoutAMicrophoneTheRoundStillStartsAndHearsNothing()
+    {
+        await Task.Run(() => Play.StartMiniGame<MiniGame6>("MiniGame6", 2, false)).WaitAsync(TimeSpan.FromSeconds(5));
+        Engine.SetNoise(0.5f);
+        Play.Wait(1f);
+        Assert.Equal(0f, Play.Find<VolumeController>().loudness);
     }
 
     [Fact]

@@ -16,8 +16,8 @@ public static class Play
         Engine.log = log.Add;
     }
 
-    //Opens a scene with the sticks and the microphone at rest
-    public static void Open(string scene, int players = 2)
+    //Opens a scene with the sticks and the microphone at rest, or with no microphone
+    public static void Open(string scene, int players = 2, bool microphone = true)
     {
         GameConstants.NumPlayers = players;
         for (int player = 1; player <= 4; player++)
@@ -25,6 +25,7 @@ public static class Play
             Program.Stick(player, 0, 0);
         }
         Engine.SetNoise(0);
+        Engine.SetMicrophone(microphone);
         log.Clear();
         Engine.LoadScene(scene);
     }
@@ -73,9 +74,9 @@ public static class Play
     }
 
     //The round's player and colours chosen, the mini-game is the one named instead of a random one
-    public static T StartMiniGame<T>(string prefab, int players = 2) where T : ButtonPresses
+    public static T StartMiniGame<T>(string prefab, int players = 2, bool microphone = true) where T : ButtonPresses
     {
-        Open("Game", players);
+        Open("Game", players, microphone);
         Wait(1.02f);
         Game.CancelInvoke("StartMiniGame");
         Object.Instantiate(Resources.Load("Prefabs/" + prefab), new Vector3(0, 0, 0), Quaternion.identity);

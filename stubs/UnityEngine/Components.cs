@@ -65,6 +65,8 @@ namespace UnityEngine
         public bool mute;
         bool playing;
 
+        public bool isPlaying { get { return playing; } }
+
         public void Play()
         {
             playing = true;
@@ -80,21 +82,27 @@ namespace UnityEngine
         }
     }
 
-    //Records at the level that the host sets
+    //Records at the level that the host sets; with none present, Start gives no clip and nothing records
     public static class Microphone
     {
         internal static float level;
+        internal static bool present = true;
         static int frequency;
         static double started = -1;
 
         public static AudioClip Start(string deviceName, bool loop, int lengthSec, int frequency)
         {
             Microphone.frequency = frequency;
-            started = Engine.now;
-            return new AudioClip { name = "Microphone", microphone = true };
+            started = present ? Engine.now : -1;
+            return present ? new AudioClip { name = "Microphone", microphone = true } : null;
         }
 
-        //Samples recorded since Start, above 0 once it was called
+        public static void End(string deviceName)
+        {
+            started = -1;
+        }
+
+        //Samples recorded since Start, above 0 while it records
         public static int GetPosition(string deviceName)
         {
             return started < 0 ? 0 : 1 + (int)((Engine.now - started) * frequency);

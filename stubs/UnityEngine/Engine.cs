@@ -65,6 +65,12 @@ namespace UnityEngine
             Microphone.level = level;
         }
 
+        //Whether the machine has a microphone
+        public static void SetMicrophone(bool present)
+        {
+            Microphone.present = present;
+        }
+
         //Runs frames for the given game time, one at the least
         public static void Run(float seconds)
         {
@@ -153,7 +159,7 @@ namespace UnityEngine
             return invocations.Where(i => i.time <= now + 1e-6).OrderBy(i => i.time).FirstOrDefault();
         }
 
-        //Takes the object's children with it and cancels its behaviours' invokes
+        //Calls its behaviours' OnDestroy, takes the object's children with it and cancels its behaviours' invokes
         static void DestroyNow(GameObject obj)
         {
             if (obj.destroyed)
@@ -161,6 +167,10 @@ namespace UnityEngine
                 return;
             }
             obj.destroyed = true;
+            foreach (MonoBehaviour behaviour in obj.components.OfType<MonoBehaviour>())
+            {
+                Call(behaviour, "OnDestroy");
+            }
             foreach (Transform child in obj.transform.children.ToList())
             {
                 DestroyNow(child.gameObject);

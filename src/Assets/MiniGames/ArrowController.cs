@@ -10,6 +10,8 @@ public class ArrowController : MiniGame4
     GameObject clone;
     Object excellent;
     Object good;
+    //Whether the stick was in this arrow's direction on the last frame: only a new press scores
+    bool held;
 
     protected override void Start()
     {
@@ -20,14 +22,17 @@ public class ArrowController : MiniGame4
 
     void Update()
     {
-        if (transform.position.y > 6)
+        float axis = Input.GetAxis((direction == 0 || direction == 3 ? "Horizontal" : "Vertical") + (player == 1 ? "" : player.ToString()));
+        bool wasHeld = held;
+        held = direction < 2 ? axis < -.5f : axis > .5f;
+        if (transform.position.y > 6 && transform.parent.GetComponent<MiniGame4>().active)
         {
             LoseHealth();
             multiplier = 1;
             SpawnBubble(player);
             Destroy(this.gameObject);
         }
-        if (transform.position.y > 2.25 && transform.position.y < 2.75)
+        if (!wasHeld && transform.position.y > 2.25 && transform.position.y < 2.75)
         {
             if(direction == 0)
             {
@@ -154,7 +159,7 @@ public class ArrowController : MiniGame4
                 }
             }
         }
-        else if (transform.position.y > 2.1 && transform.position.y < 2.9)
+        else if (!wasHeld && transform.position.y > 2.1 && transform.position.y < 2.9)
         {
             if (direction == 0)
             {

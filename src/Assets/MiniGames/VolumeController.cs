@@ -9,12 +9,17 @@ public class VolumeController : MonoBehaviour {
 		audio.clip = Microphone.Start(null, true, 10, 44100);
 		audio.loop = true;
 		audio.mute = true;
-		while (!(Microphone.GetPosition(null) > 0)){} // Wait until the recording has started
-		audio.Play();
 	}
 
 	void Update() {
+		if (!audio.isPlaying && Microphone.GetPosition(null) > 0) { // Play once the recording has started
+			audio.Play();
+		}
 		loudness = GetAveragedVolume() * sensitivity;
+	}
+
+	void OnDestroy() {
+		Microphone.End(null);
 	}
 
 	float GetAveragedVolume() { 

@@ -18,7 +18,7 @@ public class MiniGame4 : ButtonPresses {
   private Object arrowL;
   private GameObject clone;
 
-	bool active = true;
+	public bool active = true;
 	// Use this for initialization
 	protected override void Start () {
 		base.Start ();
