@@ -172,15 +172,15 @@ public class GameController : MonoBehaviour {
         bool color1Chosen = false, color2Chosen = false, color3Chosen = false, color4Chosen = false;
 
         int colorChoice;
-        bool notFound = false;
+        bool found = false;
 
         //For each # of players in the game
         for (int player=0; player < 4; player++)
         {
-            notFound = false;
+            found = false;
 
             //Chose color nonrepeating from the 4 colors
-            while (!notFound)
+            while (!found)
             {
                 colorChoice = Random.Range(0, 4);
 
@@ -188,25 +188,25 @@ public class GameController : MonoBehaviour {
                 {                    
                    	ChangeColor(player, 0);
                     color1Chosen = true;
-                    notFound = true;
+                    found = true;
                 }
                 else if (colorChoice == 1 && !color2Chosen)
                 {
                 	ChangeColor(player, 1);
                     color2Chosen = true;
-                    notFound = true;
+                    found = true;
                 }
                 else if (colorChoice == 2 && !color3Chosen)
                 {
                 	ChangeColor(player, 2);
                     color3Chosen = true;
-                    notFound = true;
+                    found = true;
                 }
                 else if (colorChoice == 3 && !color4Chosen) 
                 {
                 	ChangeColor(player, 3);
                     color4Chosen = true;
-                    notFound = true;
+                    found = true;
                 }
             }
         }
