@@ -1,4 +1,4 @@
-//Stand-in for the Unity engine: the UI text, and the namespaces that Minigame5.cs imports
+//Stand-in for the Unity engine: the UI text, and the namespaces that MiniGame5.cs imports
 namespace UnityEngine.UI
 {
     public class Text : Component
@@ -9,7 +9,7 @@ namespace UnityEngine.UI
 
 namespace UnityEngine.SceneManagement
 {
-    //Imported by Minigame5.cs, which calls none of it
+    //Imported by MiniGame5.cs, which calls none of it
     public static class SceneManager
     {
     }
@@ -17,7 +17,7 @@ namespace UnityEngine.SceneManagement
 
 namespace UnityEngine.Assertions
 {
-    //Imported by Minigame5.cs, which calls none of it
+    //Imported by MiniGame5.cs, which calls none of it
     public static class Assert
     {
     }
