@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using System.Timers;
 
 public class MiniGame4 : ButtonPresses {
 	

@@ -1,8 +1,5 @@
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using System;
-using UnityEngine.Assertions;
 
 public class MiniGame5 : ButtonPresses
 {
@@ -120,10 +117,10 @@ public class MiniGame5 : ButtonPresses
         }
         else
         {
-            p1 = UnityEngine.Random.Range(1, GameConstants.NumPlayers + 1);
-            p2 = UnityEngine.Random.Range(1, GameConstants.NumPlayers + 1);
-            p3 = UnityEngine.Random.Range(1, GameConstants.NumPlayers + 1);
-            p4 = UnityEngine.Random.Range(1, GameConstants.NumPlayers + 1);
+            p1 = Random.Range(1, GameConstants.NumPlayers + 1);
+            p2 = Random.Range(1, GameConstants.NumPlayers + 1);
+            p3 = Random.Range(1, GameConstants.NumPlayers + 1);
+            p4 = Random.Range(1, GameConstants.NumPlayers + 1);
 
             if (p1 == 1)
                 player1.GetComponent<SpriteRenderer>().color = GameConstants.Player1Color;
@@ -189,7 +186,7 @@ public class MiniGame5 : ButtonPresses
 
     private void SpawnButton(GameObject button, int b) //1=a 2=b 3=x 4=y
     {
-        int a = UnityEngine.Random.Range(0, 4);
+        int a = Random.Range(0, 4);
         if (a == 0)
         {
             button.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Sprites/Button_A");
